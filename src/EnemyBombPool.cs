@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Enemy bomb pool, reached through current.
+/// </summary>
+public class EnemyBombPool : GenericPool {
+	
+	public static EnemyBombPool current;
+	
+	void Awake() {
+		current = this;
+	}
+}
