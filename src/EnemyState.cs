@@ -1,4 +1,4 @@
 /// <summary>
 /// Enemy behaviour states.
 /// </summary>
-public enum EnemyState {ForceIdle, Idle, Hunt, Attack, Flee}
+public enum EnemyState {ForceIdle, Idle, Hunt, Attack, Flee, Stunned}
