@@ -72,6 +72,8 @@ public class Level3Blue : CutsceneActor
 		case 8:
 			// Dismissing the last line counts as one condition toward opening the level exit.
 			endLevel.GetComponent<Door>().ConditionMet();
+			player.GetComponent<PlayerShoot>().Invoke("Unfreeze", 0.01f);
+			player.GetComponent<PlayerMove>().Invoke("Unfreeze", 0.01f);
 		break;
 		}
 	}

@@ -46,6 +46,8 @@ public class Level5Purple : CutsceneActor {
 			// Last stage: opens the level exit, so the player only leaves after hearing both
 			// lines.
 			endLevel.GetComponent<Door>().ConditionMet();
+			player.GetComponent<PlayerShoot>().Invoke("Unfreeze", 0.01f);
+			player.GetComponent<PlayerMove>().Invoke("Unfreeze", 0.01f);
 			break;
 		}
 	}
