@@ -69,7 +69,7 @@ public class WallArrayMaker : MonoBehaviour {
 	}
 	
 	public void BreakBox(int x, int y) {
-		if(x < walls.GetLength(0) && y < walls.GetLength(1)) {
+		if(x + xOffset < walls.GetLength(0) && y + yOffset < walls.GetLength(1)) {
 			walls[x + xOffset, y + yOffset] = false;
 		}
 	}
