@@ -75,6 +75,13 @@ public static class Scenes {
 		}
 	}
 
+	// A few breakable boxes.
+	static void Boxes(float x, float y) {
+		Tile("Box", x, y, "Box");
+		Tile("Box", x + 1, y, "Box");
+		Tile("Box", x, y + 1, "Box");
+	}
+
 	static GameObject Door(float x, float y, int conditions) {
 		Door door = Get<Door>(Tile("Door", x, y, "Wall", typeof(Door)));
 		door.conditionsToUnlock = conditions;
@@ -357,6 +364,7 @@ public static class Scenes {
 		Notify(yellow, 4, 20.5f, 20.5f, false);
 		Notify(yellow, 4, 15.5f, 25.5f, false);
 		Notify(yellow, 4, 20.5f, 30.5f, false);
+		Boxes(24, 12);
 		Powerups(22, 27);
 		Switch(10.5f, 7.5f, Door(6.5f, 7.5f, 1));
 		ArrowNotify(14.5f, 40, 14.5f, 56);
@@ -375,6 +383,7 @@ public static class Scenes {
 		Get<Level3Blue>(blue).endLevel = Exit(3, -15.5f, 1.5f, -1, 0, 1);
 		GameObject purple = Actor(typeof(Level3Purple), -30, 15, 3);
 		Notify(purple, 1, -28, 15, true);
+		Boxes(-22, 3);
 		Powerups(-25, 5);
 		Switch(-20, 10, Door(-20, 13, 1));
 		Spawner("BootInfectorAI", -41.5f, 23.5f, NotifyDoor(blue, 5, 1));
@@ -385,6 +394,7 @@ public static class Scenes {
 		GameObject red = Actor(typeof(Level4Red), 0, 31, 3);
 		Notify(red, 1, 0, 24, true);
 		Notify(red, 2, 0, 28, false);
+		Boxes(4, 22);
 		Powerups(5, 30);
 		Switch(10, 35, Door(14, 35, 1));
 		Spawner("FragmenterAI", 19.5f, 39.5f, Exit(4, 23.5f, 39.5f, 1, 0, 1));
@@ -412,6 +422,7 @@ public static class Scenes {
 		GameObject rescued = NotifyDoor(purple, 1, 2);
 		Get<SingleInstanceSpawn>(Trigger("SingleInstanceSpawn", 18.75f, 17, 1, typeof(SingleInstanceSpawn))).singleEnemySpawns =
 			List(Captive(16, 20.5f, rescued), Captive(21.5f, 20.5f, rescued));
+		Boxes(2, 6);
 		Powerups(0, -0.5f);
 		Switch(4, 8, Door(4, 11, 1));
 		Spawner("BootInfectorAI", 8, 14);
@@ -456,6 +467,7 @@ public static class Scenes {
 		GameObject orange = Actor(typeof(Level6Orange), 0, 38.5f, 3);
 		Notify(orange, 1, 4.5f, 35.5f, true);
 		Notify(orange, 2, 4.5f, 38.4f, false);
+		Boxes(15, 5);
 		Powerups(1, 2);
 		Switch(12, 20, Door(12, 24, 1));
 		Spawner("AdwareAI", 10.4f, 40.5f);

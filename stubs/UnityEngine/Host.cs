@@ -62,8 +62,11 @@ namespace UnityEngine {
 
 		// Forgets every object, invoke, key and setting, for a fresh start.
 		public static void Reset() {
-			foreach (GameObject go in objects)
+			foreach (GameObject go in objects) {
 				go.destroyed = true;
+				foreach (Component c in go.components)
+					c.destroyed = true;
+			}
 			objects = new List<GameObject>();
 			invokes = new List<Timer>();
 			contacts = new HashSet<(Collider2D, Collider2D)>();
