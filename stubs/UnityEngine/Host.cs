@@ -28,6 +28,8 @@ namespace UnityEngine {
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
 		static List<GuiCall> lastDrawn = new List<GuiCall>();
 
+		// Scaled game time since the start, for invokes.
+		static float gameTime;
 		internal static string pendingScene;
 		internal static bool quit;
 		internal static List<GuiCall> drawing = new List<GuiCall>();
@@ -81,7 +83,7 @@ namespace UnityEngine {
 			Scene = null;
 			quit = false;
 			Time.timeScale = 1;
-			Time.time = 0;
+			gameTime = 0;
 			AudioListener.volume = 1;
 			GUI.skin = null;
 			GUI.color = Color.white;
@@ -141,7 +143,7 @@ namespace UnityEngine {
 			}
 			Starts();
 			Broadcast("Update");
-			Time.time += Time.deltaTime;
+			gameTime += Time.deltaTime;
 			RunInvokes();
 			drawing = new List<GuiCall>();
 			Broadcast("OnGUI");
@@ -269,7 +271,7 @@ namespace UnityEngine {
 		}
 
 		internal static void AddInvoke(MonoBehaviour target, string method, float delay) {
-			invokes.Add(new Timer { target = target, method = method, due = Time.time + delay });
+			invokes.Add(new Timer { target = target, method = method, due = gameTime + delay });
 		}
 
 		internal static void CancelInvokes(MonoBehaviour target) {
@@ -279,7 +281,7 @@ namespace UnityEngine {
 		// Invokes run on game time, also on disabled behaviours and inactive objects.
 		static void RunInvokes() {
 			for (int guard = 0; guard < 10000; guard++) {
-				Timer next = invokes.Where(t => t.due <= Time.time + 1E-4f).OrderBy(t => t.due).FirstOrDefault();
+				Timer next = invokes.Where(t => t.due <= gameTime + 1E-4f).OrderBy(t => t.due).FirstOrDefault();
 				if (next == null)
 					return;
 				invokes.Remove(next);

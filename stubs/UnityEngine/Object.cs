@@ -35,10 +35,6 @@ namespace UnityEngine {
 			return base.GetHashCode();
 		}
 
-		public override string ToString() {
-			return name;
-		}
-
 		public static void Destroy(Object obj) {
 			Host.Destroy(obj);
 		}
@@ -241,10 +237,6 @@ namespace UnityEngine {
 
 		public Transform root {
 			get { return parentTransform == null ? this : parentTransform.root; }
-		}
-
-		public int childCount {
-			get { return children.Count; }
 		}
 
 		public Transform GetChild(int index) {

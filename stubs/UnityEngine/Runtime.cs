@@ -12,8 +12,6 @@ namespace UnityEngine {
 		public static float timeScale = 1;
 		public static float deltaTime;
 		public static float fixedDeltaTime = 0.02f;
-		// Scaled game time since the host started.
-		public static float time;
 	}
 
 	public static class Screen {
