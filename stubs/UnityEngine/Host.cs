@@ -92,19 +92,11 @@ namespace UnityEngine {
 		public static void LoadScene(string name) {
 			pendingScene = null;
 			List<GameObject> leaving = objects.Where(o => !o.transform.root.gameObject.persistent).ToList();
-			HashSet<Behaviour> wasActive = new HashSet<Behaviour>(leaving.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<Behaviour>()));
+			HashSet<GameObject> wasActive = new HashSet<GameObject>(leaving.Where(o => o.activeInHierarchy));
 			foreach (GameObject go in leaving)
 				go.destroyed = true;
-			foreach (GameObject go in leaving) {
-				foreach (Behaviour b in go.components.OfType<Behaviour>().ToList()) {
-					if (b.awoken && b.enabled && wasActive.Contains(b))
-						Send(b, "OnDisable");
-					if (b.awoken)
-						Send(b, "OnDestroy");
-				}
-				foreach (Component c in go.components)
-					c.destroyed = true;
-			}
+			foreach (GameObject go in leaving)
+				Kill(go.components.ToList(), wasActive.Contains(go));
 			objects = objects.Where(o => !o.destroyed).ToList();
 			foreach (GameObject go in objects)
 				go.transform.children.RemoveAll(t => t.gameObject.destroyed);
@@ -295,12 +287,19 @@ namespace UnityEngine {
 		}
 
 		internal static void Added(Component c) {
-			Behaviour b = c as Behaviour;
-			if (built != null || b == null || !c.gameObject.activeInHierarchy)
+			if (built == null && c is Behaviour)
+				Wake((Behaviour)c);
+		}
+
+		// On an active object: Awake the first time, then OnEnable if enabled.
+		static void Wake(Behaviour b) {
+			if (!b.gameObject.activeInHierarchy)
 				return;
-			b.awoken = true;
-			Send(b, "Awake");
-			if (b.enabled && c.gameObject.activeInHierarchy)
+			if (!b.awoken) {
+				b.awoken = true;
+				Send(b, "Awake");
+			}
+			if (b.enabled && b.gameObject.activeInHierarchy)
 				Send(b, "OnEnable");
 		}
 
@@ -319,17 +318,9 @@ namespace UnityEngine {
 			if (built != null)
 				return;
 			if (value) {
-				foreach (GameObject o in Tree(go)) {
-					foreach (Behaviour b in o.components.OfType<Behaviour>().ToList()) {
-						if (!o.activeInHierarchy || before.Contains(o))
-							break;
-						if (!b.awoken) {
-							b.awoken = true;
-							Send(b, "Awake");
-						}
-						if (b.enabled && o.activeInHierarchy)
-							Send(b, "OnEnable");
-					}
+				foreach (GameObject o in Tree(go).Except(before)) {
+					foreach (Behaviour b in o.components.OfType<Behaviour>().ToList())
+						Wake(b);
 				}
 			} else {
 				foreach (GameObject o in before) {
@@ -436,6 +427,22 @@ namespace UnityEngine {
 			public Collider2D collider;
 			public Vector2 centre;
 			public Vector2 extent;
+			public bool circle;
+		}
+
+		static bool Overlap(Body a, Body b) {
+			Vector2 d = a.centre - b.centre;
+			if (a.circle && b.circle)
+				return d.magnitude < a.extent.x + b.extent.x;
+			if (!a.circle && !b.circle)
+				return Math.Abs(d.x) < a.extent.x + b.extent.x && Math.Abs(d.y) < a.extent.y + b.extent.y;
+			// A circle against a box: the nearest point of the box.
+			Body box = a.circle ? b : a;
+			float radius = a.circle ? a.extent.x : b.extent.x;
+			Vector2 toCircle = a.circle ? d : d * -1;
+			float nx = Math.Max(-box.extent.x, Math.Min(box.extent.x, toCircle.x));
+			float ny = Math.Max(-box.extent.y, Math.Min(box.extent.y, toCircle.y));
+			return (toCircle - new Vector2(nx, ny)).magnitude < radius;
 		}
 
 		static List<Body> Bodies() {
@@ -445,14 +452,15 @@ namespace UnityEngine {
 					continue;
 				foreach (Collider2D c in go.components.OfType<Collider2D>()) {
 					if (c.enabled && !c.destroyed)
-						bodies.Add(new Body { collider = c, centre = c.transform.position, extent = c.Extent() });
+						bodies.Add(new Body { collider = c, centre = c.transform.position, extent = c.Extent(), circle = c.Circle });
 				}
 			}
 			return bodies;
 		}
 
 		internal static Collider2D[] Query(Vector2 centre, Vector2 extent, bool circle) {
-			return Bodies().Where(b => b.collider.Overlaps(centre, extent, circle)).Select(b => b.collider).ToArray();
+			Body area = new Body { centre = centre, extent = extent, circle = circle };
+			return Bodies().Where(b => Overlap(b, area)).Select(b => b.collider).ToArray();
 		}
 
 		// Rigidbodies move by their velocity, with drag; then every overlapping pair gets its messages.
@@ -471,7 +479,7 @@ namespace UnityEngine {
 				for (int j = i + 1; j < bodies.Count && bodies[j].centre.x - bodies[j].extent.x < a.centre.x + a.extent.x; j++) {
 					Body b = bodies[j];
 					if (a.collider.gameObject != b.collider.gameObject && (a.collider.isTrigger || b.collider.isTrigger || HasScript(a) || HasScript(b))
-						&& a.collider.Overlaps(b.centre, b.extent, b.collider.Circle))
+						&& Overlap(a, b))
 						pairs.Add((a.collider, b.collider));
 				}
 			}

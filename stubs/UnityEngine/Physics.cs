@@ -16,22 +16,6 @@ namespace UnityEngine {
 		internal bool Circle {
 			get { return this is CircleCollider2D; }
 		}
-
-		internal bool Overlaps(Vector2 centre, Vector2 extent, bool circle) {
-			Vector2 d = (Vector2)transform.position - centre;
-			Vector2 e = Extent();
-			if (Circle && circle)
-				return d.magnitude < e.x + extent.x;
-			if (!Circle && !circle)
-				return Math.Abs(d.x) < e.x + extent.x && Math.Abs(d.y) < e.y + extent.y;
-			// A circle against a box: the nearest point of the box.
-			Vector2 boxHalf = Circle ? extent : e;
-			float radius = Circle ? e.x : extent.x;
-			Vector2 toCircle = Circle ? d : d * -1;
-			float nx = Math.Max(-boxHalf.x, Math.Min(boxHalf.x, toCircle.x));
-			float ny = Math.Max(-boxHalf.y, Math.Min(boxHalf.y, toCircle.y));
-			return (toCircle - new Vector2(nx, ny)).magnitude < radius;
-		}
 	}
 
 	public class CircleCollider2D : Collider2D {
