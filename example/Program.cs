@@ -21,7 +21,9 @@ public static class Program {
 	static void Screen() {
 		foreach (GuiCall call in Host.Drawn) {
 			string text = call.text == null ? "" : " \"" + call.text.Replace("\n", " / ") + "\"";
-			Console.WriteLine(call.kind + " " + Show(call.rect) + text + (call.style == null ? "" : " (" + call.style + ")"));
+			string colour = call.color.r == 1 && call.color.g == 1 && call.color.b == 1 ? "" :
+				string.Format(CultureInfo.InvariantCulture, " colour {0:0.00} {1:0.00} {2:0.00}", call.color.r, call.color.g, call.color.b);
+			Console.WriteLine(call.kind + " " + Show(call.rect) + text + (call.style == null ? "" : " (" + call.style + ")") + colour);
 		}
 	}
 
@@ -51,7 +53,7 @@ public static class Program {
 			Host.Press(Key(words[1]));
 			break;
 		case "hold":
-			Host.Hold(Number(words[2]), Key(words[1]));
+			Host.Hold(Number(words[words.Length - 1]), words.Skip(1).Take(words.Length - 2).Select(Key).ToArray());
 			break;
 		case "click":
 			if (!Host.Click(rest))
@@ -68,7 +70,7 @@ public static class Program {
 			Console.WriteLine("quit");
 			return false;
 		default:
-			Console.WriteLine("unknown command: " + words[0] + " (screen, objects, press KEY, hold KEY SECONDS, click LABEL, clickat X Y, wait SECONDS, quit)");
+			Console.WriteLine("unknown command: " + words[0] + " (screen, objects, press KEY, hold KEY [KEY ...] SECONDS, click LABEL, clickat X Y, wait SECONDS, quit)");
 			break;
 		}
 		return true;

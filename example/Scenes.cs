@@ -89,9 +89,14 @@ public static class Scenes {
 		return door.gameObject;
 	}
 
-	// The exit port one step beyond its door; the opened door points the arrow at it.
+	// The exit port one step beyond its door, walled in on its other three sides; the opened door points the
+	// arrow at it.
 	static GameObject Exit(int level, float x, float y, float dx, float dy, int conditions) {
 		Get<LevelExit>(Trigger("Exit", x + dx, y + dy, 0.5f, typeof(LevelExit))).level = level;
+		Vector2 on = new Vector2(dx, dy).normalized;
+		Make("Wall", x + dx + on.x, y + dy + on.y, "Wall", typeof(BoxCollider2D));
+		Make("Wall", x + dx + on.y, y + dy + on.x, "Wall", typeof(BoxCollider2D));
+		Make("Wall", x + dx - on.y, y + dy - on.x, "Wall", typeof(BoxCollider2D));
 		GameObject door = Door(x, y, conditions);
 		Get<Door>(door).optionalObjectiveArrowLocation = new Vector2(x + dx, y + dy);
 		return door;

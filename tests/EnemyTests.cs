@@ -183,7 +183,7 @@ public class EnemyTests : Play {
 		Host.Press(KeyCode.Space);
 		Host.Run(0.1f);
 		Assert.False(Player.GetComponent<PlayerMove>().GetFrozen());
-		Walk(23, 17);
+		Walk(21, 21.7f);
 		Walk(23, 21.7f);
 		Assert.Equal("Menus", Host.Scene);
 		Assert.True(Shown("What do malicious tracking cookies do?"));

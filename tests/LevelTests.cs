@@ -46,18 +46,18 @@ public class LevelTests : Play {
 		StartLevel(2);
 		Dismiss();
 		Vector3 start = Player.transform.position;
-		Host.Hold(1, KeyCode.UpArrow);
-		Assert.Equal(start.y + 5, Player.transform.position.y, 2);
+		Host.Hold(0.6f, KeyCode.UpArrow);
+		Assert.Equal(start.y + 3, Player.transform.position.y, 2);
 		Host.Hold(0.4f, KeyCode.UpArrow, KeyCode.LeftArrow, KeyCode.RightArrow, KeyCode.DownArrow);
 		Assert.Equal(start.x + 2, Player.transform.position.x, 2);
-		Assert.Equal(start.y + 5, Player.transform.position.y, 2);
-		Host.Hold(0.4f, KeyCode.UpArrow, KeyCode.DownArrow);
 		Assert.Equal(start.y + 3, Player.transform.position.y, 2);
+		Host.Hold(0.4f, KeyCode.UpArrow, KeyCode.DownArrow);
+		Assert.Equal(start.y + 1, Player.transform.position.y, 2);
 		Vector3 offset = Player.GetComponent<PlayerMove>().follower.transform.position - Player.transform.position;
 		Assert.Equal(new Vector3(5 * 1024f / 768 * 0.225f, -0.55f, -10), offset);
 		Stats.AddPoison(1, 1, 3);
-		Host.Hold(0.4f, KeyCode.DownArrow);
-		Assert.Equal(start.y + 3 - 2 * 0.65f, Player.transform.position.y, 2);
+		Host.Hold(0.4f, KeyCode.UpArrow);
+		Assert.Equal(start.y + 1 + 2 * 0.65f, Player.transform.position.y, 2);
 	}
 
 	// Job 7: Z and X pick a slot, wrapping at both ends; Space fires it; the basic disc never runs out.
@@ -66,7 +66,7 @@ public class LevelTests : Play {
 		Save(4, 0);
 		StartLevel(4);
 		Dismiss();
-		Walk(5, 22);
+		Walk(3, 30);
 		Walk(5, 30);
 		Assert.True(Shown("[power disc]"));
 		int count = int.Parse(Host.Drawn.Single(c => c.style == "blank").text);
@@ -94,7 +94,8 @@ public class LevelTests : Play {
 		Save(4, 0);
 		StartLevel(4);
 		Dismiss();
-		Walk(7, 22);
+		Walk(3, 31);
+		Walk(7, 31);
 		Walk(7, 30);
 		Walk(9, 30);
 		Host.Press(KeyCode.X);
@@ -167,8 +168,7 @@ public class LevelTests : Play {
 		StartLevel(4);
 		Dismiss();
 		Stats.TakeDamage(50, false);
-		Walk(5, 22);
-		Walk(5, 30);
+		Walk(3, 30);
 		Walk(11, 30);
 		Host.Frame();
 		Assert.Equal(5, Host.Drawn.Count(c => c.style == "blank"));
@@ -224,7 +224,8 @@ public class LevelTests : Play {
 		Assert.Equal(Screen.width * 0.2f, Host.Drawn.Single(c => c.text == "[energy bar]").rect.width, 1);
 	}
 
-	// Job 12: a disc breaks a box and a switch opens a door; both clear their cell of the wall grid.
+	// Job 12: a disc breaks a box and a switch opens a door; both clear their cell of the wall grid. The
+	// closed door stops the player, the opened one lets it pass.
 	[Fact]
 	public void Job12_Boxes_break_and_switches_open_doors() {
 		Save(4, 0);
@@ -238,12 +239,17 @@ public class LevelTests : Play {
 		Assert.Equal(0, WallArrayMaker.current.GetWalls(4, 22, 1, 1)[0, 0]);
 		Assert.Equal(2, Named("Box").Length);
 		Assert.Equal(-1, WallArrayMaker.current.GetWalls(14, 35, 1, 1)[0, 0]);
-		Walk(10, 20);
+		Walk(12, 20);
+		Walk(12, 35);
+		Walk(16, 35);
+		Assert.Equal(13.1f, Player.transform.position.x, 2);
 		Walk(10, 35);
 		Host.Frame();
 		Assert.Contains("sound button", Host.Events);
 		Assert.Equal(0, WallArrayMaker.current.GetWalls(14, 35, 1, 1)[0, 0]);
 		Assert.DoesNotContain(Named("Door"), d => d.transform.position.x == 14);
+		Walk(16, 35);
+		Assert.Equal(16, Player.transform.position.x, 2);
 	}
 
 	// An arrow notifier points the arrow at its target once; far away the arrow circles the player.

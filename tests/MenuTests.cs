@@ -80,7 +80,8 @@ public class MenuTests : Play {
 		Save(4, 100);
 		StartLevel(4);
 		Dismiss();
-		Walk(11, 22);
+		Walk(0, 21);
+		Walk(11, 21);
 		Walk(11, 30);
 		return Player.GetComponent<PlayerStats>().GetMoney();
 	}

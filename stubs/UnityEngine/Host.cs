@@ -463,7 +463,8 @@ namespace UnityEngine {
 			return Bodies().Where(b => Overlap(b, area)).Select(b => b.collider).ToArray();
 		}
 
-		// Rigidbodies move by their velocity, with drag; then every overlapping pair gets its messages.
+		// Rigidbodies move by their velocity, with drag; then every overlapping pair gets its messages; then
+		// each rigidbody leaves the solid colliders of objects without one.
 		static void Physics() {
 			foreach (GameObject go in objects.ToList()) {
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
@@ -497,6 +498,35 @@ namespace UnityEngine {
 				}
 			}
 			contacts = touching;
+			Push();
+		}
+
+		// By the overlap, along the line from the other collider (a box's nearest point; a centre inside a box
+		// leaves by the nearest side). The rigidbody's own collider counts as a circle of its radius.
+		static void Push() {
+			List<Body> bodies = Bodies();
+			List<Body> solid = bodies.Where(b => !b.collider.isTrigger && b.collider.gameObject.rigidbody2D == null).ToList();
+			foreach (Body body in bodies.Where(b => !b.collider.isTrigger && b.collider.gameObject.rigidbody2D != null)) {
+				Body mover = body;
+				foreach (Body wall in solid.Where(w => Overlap(mover, w))) {
+					Vector2 shift = Away(mover, wall);
+					mover.collider.transform.position += (Vector3)shift;
+					mover.centre += shift;
+				}
+			}
+		}
+
+		static Vector2 Away(Body mover, Body wall) {
+			float radius = mover.extent.x;
+			Vector2 d = mover.centre - wall.centre;
+			if (wall.circle)
+				return (d.magnitude > 0 ? d.normalized : new Vector2(0, 1)) * (radius + wall.extent.x - d.magnitude);
+			Vector2 nearest = new Vector2(Math.Max(-wall.extent.x, Math.Min(wall.extent.x, d.x)), Math.Max(-wall.extent.y, Math.Min(wall.extent.y, d.y)));
+			Vector2 gap = d - nearest;
+			if (gap.magnitude > 0)
+				return gap.normalized * (radius - gap.magnitude);
+			float x = wall.extent.x + radius - Math.Abs(d.x), y = wall.extent.y + radius - Math.Abs(d.y);
+			return x < y ? new Vector2(d.x < 0 ? -x : x, 0) : new Vector2(0, d.y < 0 ? -y : y);
 		}
 
 		static bool HasScript(Body b) {

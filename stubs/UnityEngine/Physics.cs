@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: not the engine itself, only the members the game's scripts call, so that
-// they build and run. 2D colliders, overlap queries, trigger and collision messages; walls do not push.
+// they build and run. 2D colliders, overlap queries, trigger and collision messages; a rigidbody is pushed
+// out of the solid colliders of objects without one (Host.Push), so walls stop the player.
 using System;
 using System.Collections.Generic;
 
