@@ -124,7 +124,7 @@ public static class Scenes {
 			Powerup(kinds[i], x + i, y);
 	}
 
-	static void Spawner(string enemy, float x, float y, params GameObject[] doors) {
+	static GameObject Spawner(string enemy, float x, float y, params GameObject[] doors) {
 		GameObject go = Tile("Spawner", x, y, "Enemy", typeof(BasicEnemy), typeof(Spawner));
 		Child(go, "HealthBar", 0, 0, typeof(EnemyHealthBar), typeof(SpriteRenderer));
 		Child(go, "SpawnerGlow", 0, 0, typeof(SpriteRenderer));
@@ -139,6 +139,21 @@ public static class Scenes {
 		spawner.health = 150;
 		spawner.moneyReward = 10;
 		spawner.doors = List(doors);
+		return go;
+	}
+
+	// A marker that spawns its enemy, with these doors, when a trigger releases it.
+	static GameObject Marker(string enemy, float x, float y, params GameObject[] doors) {
+		SingleEnemySpawn marker = Get<SingleEnemySpawn>(Make("SingleEnemySpawn", x, y, null, typeof(SingleEnemySpawn)));
+		marker.enemyScriptName = enemy;
+		marker.enemySprite = new Sprite(enemy);
+		marker.doors = List(doors);
+		return marker.gameObject;
+	}
+
+	// Releases the markers' enemies when the player steps in.
+	static void Release(float x, float y, float radius, params GameObject[] markers) {
+		Get<SingleInstanceSpawn>(Trigger("SingleInstanceSpawn", x, y, radius, typeof(SingleInstanceSpawn))).singleEnemySpawns = List(markers);
 	}
 
 	// A guide: walks its waypoints at the given speed; its player field, where it has one, is the player.
@@ -339,17 +354,47 @@ public static class Scenes {
 		Tile("Box", 18, 27, "Box");
 		Switch(18.5f, 28.5f, ProgressDoor(tutorial, 22, 1));
 		Progress(tutorial, 23, 15.5f, 18.5f);
+		Switch(17, 16, ProgressDoor(tutorial, 24, 1));
+		Release(17, 16, 0.5f, Marker("TrainingByteAI", 15, 14, ProgressDoor(tutorial, 25, 1)));
+		Progress(tutorial, 26, 22.5f, 14.5f);
+		Boxes(25, 16);
+		GameObject firstByte = ProgressDoor(tutorial, 27, 1);
+		GameObject bytes = ProgressDoor(tutorial, 28, 2);
+		Release(22.5f, 14.5f, 1, Marker("TrainingByteAI", 21, 17.5f, firstByte, bytes),
+			Marker("TrainingByteAI", 25, 12.5f, firstByte, bytes));
+		Progress(tutorial, 29, 26.5f, 7.5f);
+		GameObject bugs = ProgressDoor(tutorial, 31, 2);
+		Release(26.5f, 7.5f, 1, Marker("SurgeAI", 23, 9, bugs), Marker("SurgeAI", 27.5f, 4.5f, bugs));
+		Progress(tutorial, 32, 20, 3.5f);
+		GameObject mixed = ProgressDoor(tutorial, 33, 4);
+		Switch(18.7f, 3.5f);
+		Release(18.7f, 3.5f, 0.5f, Marker("SurgeAI", 16, 5.5f, mixed), Marker("SurgeAI", 16, 1.5f, mixed),
+			Marker("TrainingByteAI", 21, 1.5f, mixed), Marker("TrainingByteAI", 21, 5.5f, mixed));
+		Progress(tutorial, 34, 15.5f, -3.5f);
 		GameObject health = Powerup("Health", 14, -6);
 		TutorialPowerup power = Powerup("Power Discs", 15.5f, -6).AddComponent<TutorialPowerup>();
 		power.otherPowerupA = health;
 		power.doors = List(ProgressDoor(tutorial, 35, 1));
 		control.doorAfterPowerUpA = Door(12, -7.5f, 1);
 		control.doorAfterPowerUpB = Door(12, -6.5f, 1);
-		Powerup("Poison Discs", 7.5f, 0.5f);
-		Spawner("SurgeAI", 6.5f, 5.75f, ProgressDoor(tutorial, 45, 1));
-		Powerup("Money", -3.5f, 0.5f);
+		// A spawner's own doors open when it is disarmed, its Spawner doors when its enemies are gone too.
+		GameObject trainer = Spawner("TrainingByteAI", 2.5f, -7.5f, ProgressDoor(tutorial, 42, 1), Door(4.5f, -2, 1));
+		Get<BasicEnemy>(trainer).doors = List(ProgressDoor(tutorial, 41, 1));
+		Progress(tutorial, 43, 4.5f, -0.5f);
+		Powerup("Poison Discs", 7.5f, 0.5f).AddComponent<TutorialPowerup>().doors = List(ProgressDoor(tutorial, 44, 1));
+		GameObject bugSpawner = Spawner("SurgeAI", 6.5f, 5.75f, ProgressDoor(tutorial, 46, 1));
+		Get<BasicEnemy>(bugSpawner).doors = List(ProgressDoor(tutorial, 45, 1));
+		Progress(tutorial, 47, -2.5f, 3.5f);
+		GameObject[] data = { Powerup("Money", -3.5f, 0.5f), Powerup("Money", -7, 0.5f), Powerup("Money", -10.5f, 0.5f) };
+		GameObject allData = ProgressDoor(tutorial, 48, data.Length);
+		for (int i = 0; i < data.Length; i++) {
+			TutorialPowerup pickup = data[i].AddComponent<TutorialPowerup>();
+			pickup.otherPowerupA = data[(i + 1) % data.Length];
+			pickup.otherPowerupB = data[(i + 2) % data.Length];
+			pickup.doors = List(allData);
+		}
 		Powerups(20, -3);
-		control.doorAfterDataA = Exit(1, -6.5f, 11, 0, -1, 1);
+		control.doorAfterDataA = Exit(1, -6.5f, 11, 0, 1, 1);
 		control.doorAfterDataB = Door(-5.5f, 11, 1);
 	}
 
@@ -405,14 +450,6 @@ public static class Scenes {
 		Spawner("FragmenterAI", 19.5f, 39.5f, Exit(4, 23.5f, 39.5f, 1, 0, 1));
 	}
 
-	static GameObject Captive(float x, float y, GameObject rescued) {
-		SingleEnemySpawn marker = Get<SingleEnemySpawn>(Make("SingleEnemySpawn", x, y, null, typeof(SingleEnemySpawn)));
-		marker.enemyScriptName = "FragmenterAI";
-		marker.enemySprite = new Sprite("tracking cookie");
-		marker.doors = List(rescued);
-		return marker.gameObject;
-	}
-
 	static void Level5() {
 		Level("Level 5: Office-PC. Software personnel are held captive in the middle of the maze.", -4, 2, -8, -2, 26, 28, false);
 		GameObject orange = Actor(typeof(Level5Orange), 0, 3.5f, 3);
@@ -425,8 +462,7 @@ public static class Scenes {
 		Notify(purple, 2, 18.75f, 21.7f, false);
 		Get<Level5Purple>(purple).endLevel = Exit(5, 22, 21.7f, 1, 0, 1);
 		GameObject rescued = NotifyDoor(purple, 1, 2);
-		Get<SingleInstanceSpawn>(Trigger("SingleInstanceSpawn", 18.75f, 17, 1, typeof(SingleInstanceSpawn))).singleEnemySpawns =
-			List(Captive(16, 20.5f, rescued), Captive(21.5f, 20.5f, rescued));
+		Release(18.75f, 17, 1, Marker("FragmenterAI", 16, 20.5f, rescued), Marker("FragmenterAI", 21.5f, 20.5f, rescued));
 		Boxes(2, 6);
 		Powerups(0, -0.5f);
 		Switch(4, 8, Door(4, 11, 1));

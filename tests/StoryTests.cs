@@ -93,7 +93,7 @@ public class StoryTests : Play {
 		Host.Run(2.1f);
 		Assert.True(Shown("Follow me into the room to the right."));
 		Assert.Empty(Named("Level1Blue"));
-		Walk(0.5f, 13.5f);
+		Walk(-7.7f, 14.5f);
 		Walk(0.5f, 14.5f);
 		Assert.True(Shown("Step on the button in the center of this room"));
 		Walk(4.5f, 14.5f);
@@ -102,6 +102,27 @@ public class StoryTests : Play {
 		Assert.DoesNotContain(Named("Door"), d => d.transform.position.y == 19);
 		Host.Press(KeyCode.Space);
 		Assert.DoesNotContain("sound shoot", Host.Events);
+	}
+
+	// Job 14: the button releases the training byte, which the arrow follows; it wanders without hurting,
+	// and disarming it pays its data and moves the tutorial on.
+	[Fact]
+	public void Job14_Training_byte_is_harmless_and_disarming_it_moves_the_tutorial_on() {
+		NewGame();
+		Host.Run(2);
+		Player.transform.position = new Vector3(17, 16, 0);
+		Host.Run(0.1f);
+		Assert.True(Shown("Take aim, and shoot your discs at the training byte!"));
+		GameObject trainingByte = Named("Enemy(Clone)").Single();
+		Assert.NotNull(trainingByte.GetComponent<TrainingByteAI>());
+		Player.transform.position = trainingByte.transform.position + new Vector3(1, 0, 0);
+		Host.Run(5);
+		Assert.Equal(trainingByte.transform.position, One<ObjectiveArrow>().targetLocation.transform.position);
+		Assert.Equal("Energy: 100", Energy());
+		trainingByte.GetComponent<BasicEnemy>().TakeDamage(1000);
+		Host.Frame();
+		Assert.True(Shown("Great job disarming that training byte!"));
+		Assert.Equal(2, Player.GetComponent<PlayerStats>().GetMoney());
 	}
 
 	// Stage 37 waits for a shot with power discs; any other disc sends the tutorial back to stage 36.
