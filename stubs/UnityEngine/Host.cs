@@ -440,9 +440,12 @@ namespace UnityEngine {
 			Body box = a.circle ? b : a;
 			float radius = a.circle ? a.extent.x : b.extent.x;
 			Vector2 toCircle = a.circle ? d : d * -1;
-			float nx = Math.Max(-box.extent.x, Math.Min(box.extent.x, toCircle.x));
-			float ny = Math.Max(-box.extent.y, Math.Min(box.extent.y, toCircle.y));
-			return (toCircle - new Vector2(nx, ny)).magnitude < radius;
+			return (toCircle - Nearest(box, toCircle)).magnitude < radius;
+		}
+
+		// The point of a box nearest to an offset from its centre, as an offset from its centre.
+		static Vector2 Nearest(Body box, Vector2 offset) {
+			return new Vector2(Math.Max(-box.extent.x, Math.Min(box.extent.x, offset.x)), Math.Max(-box.extent.y, Math.Min(box.extent.y, offset.y)));
 		}
 
 		static List<Body> Bodies() {
@@ -521,8 +524,7 @@ namespace UnityEngine {
 			Vector2 d = mover.centre - wall.centre;
 			if (wall.circle)
 				return (d.magnitude > 0 ? d.normalized : new Vector2(0, 1)) * (radius + wall.extent.x - d.magnitude);
-			Vector2 nearest = new Vector2(Math.Max(-wall.extent.x, Math.Min(wall.extent.x, d.x)), Math.Max(-wall.extent.y, Math.Min(wall.extent.y, d.y)));
-			Vector2 gap = d - nearest;
+			Vector2 gap = d - Nearest(wall, d);
 			if (gap.magnitude > 0)
 				return gap.normalized * (radius - gap.magnitude);
 			float x = wall.extent.x + radius - Math.Abs(d.x), y = wall.extent.y + radius - Math.Abs(d.y);
