@@ -244,7 +244,7 @@ public static class Scenes {
 		GameObject effect = Make("Effect", 0, 0, null, typeof(EffectControl), typeof(Animator), typeof(SpriteRenderer));
 		effect.SetActive(false);
 		Pool(typeof(EffectsPool), effect, 20);
-		GameObject enemy = Prefab("Enemy", "Enemy", 0.4f, false, typeof(BasicEnemy), typeof(WaypointSystem));
+		GameObject enemy = Prefab("Enemy", "Enemy", 0.4f, false, typeof(BasicEnemy), typeof(WaypointSystem), typeof(Rigidbody2D));
 		Get<WaypointSystem>(enemy).timeLimit = true;
 		Child(enemy, "HealthBar", 0, 0, typeof(EnemyHealthBar), typeof(SpriteRenderer));
 		Pool(typeof(EnemyPool), enemy, 6);
