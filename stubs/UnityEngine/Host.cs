@@ -469,11 +469,22 @@ namespace UnityEngine {
 		// Rigidbodies move by their velocity, with drag; then every overlapping pair gets its messages; then
 		// each rigidbody leaves the solid colliders of objects without one.
 		static void Physics() {
+			List<Body> solid = null;
 			foreach (GameObject go in objects.ToList()) {
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
 				if (body == null || !go.activeInHierarchy)
 					continue;
-				go.transform.position += (Vector3)(body.velocity * Time.fixedDeltaTime);
+				// A move longer than the collider's radius goes in parts no longer than it and stops in the first
+				// solid collider it reaches, so that Push sends it back to the side it came from.
+				Vector2 move = body.velocity * Time.fixedDeltaTime;
+				Collider2D own = go.components.OfType<Collider2D>().FirstOrDefault(c => c.enabled && !c.destroyed && !c.isTrigger);
+				float radius = own == null ? 0 : own.Extent().x;
+				int parts = radius > 0 && move.magnitude > radius ? (int)Math.Ceiling(move.magnitude / radius) : 1;
+				for (int i = 0; i < parts; i++) {
+					go.transform.position += (Vector3)(move * (1f / parts));
+					if (parts > 1 && (solid = solid ?? Solid(Bodies())).Any(w => Overlap(new Body { collider = own, centre = own.transform.position, extent = own.Extent(), circle = own.Circle }, w)))
+						break;
+				}
 				body.velocity = body.velocity * (1 / (1 + body.drag * Time.fixedDeltaTime));
 			}
 			List<Body> bodies = Bodies().OrderBy(b => b.centre.x - b.extent.x).ToList();
@@ -508,7 +519,7 @@ namespace UnityEngine {
 		// leaves by the nearest side). The rigidbody's own collider counts as a circle of its radius.
 		static void Push() {
 			List<Body> bodies = Bodies();
-			List<Body> solid = bodies.Where(b => !b.collider.isTrigger && b.collider.gameObject.rigidbody2D == null).ToList();
+			List<Body> solid = Solid(bodies);
 			foreach (Body body in bodies.Where(b => !b.collider.isTrigger && b.collider.gameObject.rigidbody2D != null)) {
 				Body mover = body;
 				foreach (Body wall in solid.Where(w => Overlap(mover, w))) {
@@ -519,13 +530,18 @@ namespace UnityEngine {
 			}
 		}
 
+		static List<Body> Solid(List<Body> bodies) {
+			return bodies.Where(b => !b.collider.isTrigger && b.collider.gameObject.rigidbody2D == null).ToList();
+		}
+
 		static Vector2 Away(Body mover, Body wall) {
 			float radius = mover.extent.x;
 			Vector2 d = mover.centre - wall.centre;
 			if (wall.circle)
 				return (d.magnitude > 0 ? d.normalized : new Vector2(0, 1)) * (radius + wall.extent.x - d.magnitude);
 			Vector2 gap = d - Nearest(wall, d);
-			if (gap.magnitude > 0)
+			// A centre on the box's edge has no direction to leave by and goes by the nearest side.
+			if (gap.magnitude > 1E-05f)
 				return gap.normalized * (radius - gap.magnitude);
 			float x = wall.extent.x + radius - Math.Abs(d.x), y = wall.extent.y + radius - Math.Abs(d.y);
 			return x < y ? new Vector2(d.x < 0 ? -x : x, 0) : new Vector2(0, d.y < 0 ? -y : y);
