@@ -448,6 +448,10 @@ namespace UnityEngine {
 			return new Vector2(Math.Max(-box.extent.x, Math.Min(box.extent.x, offset.x)), Math.Max(-box.extent.y, Math.Min(box.extent.y, offset.y)));
 		}
 
+		static Body Measure(Collider2D c) {
+			return new Body { collider = c, centre = c.transform.position, extent = c.Extent(), circle = c.Circle };
+		}
+
 		static List<Body> Bodies() {
 			List<Body> bodies = new List<Body>();
 			foreach (GameObject go in objects) {
@@ -455,7 +459,7 @@ namespace UnityEngine {
 					continue;
 				foreach (Collider2D c in go.components.OfType<Collider2D>()) {
 					if (c.enabled && !c.destroyed)
-						bodies.Add(new Body { collider = c, centre = c.transform.position, extent = c.Extent(), circle = c.Circle });
+						bodies.Add(Measure(c));
 				}
 			}
 			return bodies;
@@ -482,7 +486,7 @@ namespace UnityEngine {
 				int parts = radius > 0 && move.magnitude > radius ? (int)Math.Ceiling(move.magnitude / radius) : 1;
 				for (int i = 0; i < parts; i++) {
 					go.transform.position += (Vector3)(move * (1f / parts));
-					if (parts > 1 && (solid = solid ?? Solid(Bodies())).Any(w => Overlap(new Body { collider = own, centre = own.transform.position, extent = own.Extent(), circle = own.Circle }, w)))
+					if (parts > 1 && (solid = solid ?? Solid(Bodies())).Any(w => Overlap(Measure(own), w)))
 						break;
 				}
 				body.velocity = body.velocity * (1 / (1 + body.drag * Time.fixedDeltaTime));
