@@ -43,9 +43,7 @@ public class AdwareAI : ShooterAI {
 			// Compares two booleans: it is true when the x and y grid matches are equal, so both
 			// match or both differ.
 			if(Mathf.RoundToInt(player.transform.position.x) == Mathf.RoundToInt(transform.position.x) == (Mathf.RoundToInt(player.transform.position.y) == Mathf.RoundToInt(transform.position.y))){
-				// Only baseRetargetRate is tested here; chanceOfRetarget grows but is not read in
-				// this method.
-				if(Random.Range(0,100) < baseRetargetRate){
+				if(Random.Range(0,100) < chanceOfRetarget){
 					ToHunt();
 				}else{
 					chanceOfRetarget += retargetIncrease;

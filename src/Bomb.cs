@@ -36,9 +36,7 @@ public class Bomb : MonoBehaviour {
 					GameObject tempEffect = EffectsPool.current.GetPooledObject();
 					tempEffect.SetActive(true);
 					tempEffect.GetComponent<Animator>().SetTrigger("BoxBreak");
-					// The effect is placed at the enemy that triggered the bomb, not at the box
-					// itself.
-					tempEffect.transform.position = hit.transform.position;
+					tempEffect.transform.position = collider.transform.position;
 				}
 			}
 			// Deactivating first prevents a second OnTriggerStay2D from detonating the same bomb

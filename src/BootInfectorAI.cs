@@ -36,7 +36,7 @@ public class BootInfectorAI : ShooterAI {
 			// True when the x and y rounded matches agree, both equal or both unequal.
 			if(Mathf.RoundToInt(player.transform.position.x) == Mathf.RoundToInt(transform.position.x) == (Mathf.RoundToInt(player.transform.position.y) == Mathf.RoundToInt(transform.position.y))){
 				// A blocked line of sight is only checked inside this branch, after a shot.
-				if(Random.Range(0,100) < baseRetargetRate || gameObject.GetComponent<BasicEnemy>().NoBlock(Physics2D.OverlapAreaAll(new Vector2(transform.position.x, transform.position.y), new Vector2(player.transform.position.x, player.transform.position.y))) == false){
+				if(Random.Range(0,100) < chanceOfRetarget || gameObject.GetComponent<BasicEnemy>().NoBlock(Physics2D.OverlapAreaAll(new Vector2(transform.position.x, transform.position.y), new Vector2(player.transform.position.x, player.transform.position.y))) == false){
 					ToHunt();
 				}else{
 					chanceOfRetarget += retargetIncrease;

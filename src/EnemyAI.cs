@@ -57,7 +57,7 @@ public abstract class EnemyAI : MonoBehaviour
                 }
                 //look for player
                 Vector3 diff = player.transform.position - transform.position;
-                if (diff.magnitude < agroRange)
+                if (state != EnemyState.ForceIdle && diff.magnitude < agroRange)
                 {
                     ToHunt();
                 }

@@ -31,7 +31,7 @@ public class Level1Red : CutsceneActor
 			gameObject.GetComponent<WaypointSystem>().AddWaypoint(13f, 23.1f);
 		break;
 		case 4:
-			gameObject.GetComponent<WaypointSystem>().AddWaypoint(15.5f, 23f);
+			gameObject.GetComponent<WaypointSystem>().AddWaypoint(15.5f, 23.1f);
 			gameObject.GetComponent<WaypointSystem>().AddWaypoint(15.5f, 16.8f);
 			gameObject.GetComponent<WaypointSystem>().AddWaypoint(13.1f, 16.8f);
 			gameObject.GetComponent<WaypointSystem>().AddWaypoint(13.1f, 16.7f);

@@ -82,6 +82,28 @@ public class EnemyTests : Play {
 		Assert.True(RunUntil(() => Host.Events.Contains("sound takeDamage"), 30));
 		Assert.NotEmpty(Enemies<AdwareAI>());
 		Assert.NotEqual("Energy: 100", Energy());
+		// One that stands in line and shoots grows likelier to move with each shot once the player steps off
+		// its line, and by the 17th roll it is sure to. With this seed, odds kept at the base rate would leave
+		// it standing past 38 s.
+		Player.GetComponent<PlayerStats>().AddShieldTime(100);
+		Player.transform.position = new Vector3(10, 57, 0);
+		GameObject adware = null;
+		Vector3 at = Vector3.one;
+		for (int still = 0, i = 0; still < 3 && i < 100; i++) {
+			GameObject next = Enemies<AdwareAI>().FirstOrDefault(e => InLine(e) && Distance(e, Player) > 2.5f);
+			still = next != null && next == adware && (next.transform.position - at).magnitude == 0 ? still + 1 : 0;
+			adware = next;
+			at = next == null ? at : next.transform.position;
+			Host.Run(0.3f);
+		}
+		Player.transform.position = at + new Vector3(2, -2, 0);
+		UnityEngine.Random.seed = 3;
+		Assert.True(RunUntil(() => (adware.transform.position - at).magnitude > 0, 38));
+	}
+
+	static bool InLine(GameObject enemy) {
+		Vector3 player = Player.transform.position, at = enemy.transform.position;
+		return Mathf.RoundToInt(player.x) == Mathf.RoundToInt(at.x) ^ Mathf.RoundToInt(player.y) == Mathf.RoundToInt(at.y);
 	}
 
 	// Job 10: the boot infector shoots motion bombs that stop and arm.
