@@ -134,15 +134,15 @@ public class BasicEnemy : MonoBehaviour
     {
         // The disc comes back with every script disabled, so the caller must enable the ones it
         // needs and activate the object itself.
-        GameObject gameObject = DiscPool.current.GetPooledObject();
-        gameObject.transform.position = transform.position;
-        gameObject.transform.rotation = transform.rotation;
-        MonoBehaviour[] components = gameObject.GetComponents<MonoBehaviour>();
+        GameObject disc = DiscPool.current.GetPooledObject();
+        disc.transform.position = transform.position;
+        disc.transform.rotation = transform.rotation;
+        MonoBehaviour[] components = disc.GetComponents<MonoBehaviour>();
         foreach (MonoBehaviour monoBehaviour in components)
         {
             monoBehaviour.enabled = false;
         }
-        return gameObject;
+        return disc;
     }
 
     //adds waypoint for waypointsystem
@@ -453,10 +453,10 @@ public class BasicEnemy : MonoBehaviour
         SetHealth(maxHealth);
         // Every spawn or reset plays the spawn effect, which follows this enemy through
         // EffectControl.guide.
-        GameObject gameObject = EffectsPool.current.GetPooledObject();
-        gameObject.SetActive(true);
-        gameObject.GetComponent<Animator>().SetTrigger("Spawn");
-        gameObject.GetComponent<EffectControl>().guide = base.gameObject;
+        GameObject effect = EffectsPool.current.GetPooledObject();
+        effect.SetActive(true);
+        effect.GetComponent<Animator>().SetTrigger("Spawn");
+        effect.GetComponent<EffectControl>().guide = gameObject;
     }
 
     //manually sets health, changes health bar as well
@@ -520,17 +520,17 @@ public class BasicEnemy : MonoBehaviour
         if (gameObject.GetComponent<FragmenterAI>() != null)
         {
             SoundEffects.current.explosion.Play();
-            GameObject gameObject = EffectsPool.current.GetPooledObject();
-            gameObject.SetActive(true);
-            gameObject.GetComponent<Animator>().SetTrigger("Explosion");
-            gameObject.transform.position = this.gameObject.transform.position;
+            GameObject effect = EffectsPool.current.GetPooledObject();
+            effect.SetActive(true);
+            effect.GetComponent<Animator>().SetTrigger("Explosion");
+            effect.transform.position = transform.position;
         }
         else
         {
-            GameObject gameObject = EffectsPool.current.GetPooledObject();
-            gameObject.SetActive(true);
-            gameObject.GetComponent<Animator>().SetTrigger("Despawn");
-            gameObject.transform.position = this.gameObject.transform.position;
+            GameObject effect = EffectsPool.current.GetPooledObject();
+            effect.SetActive(true);
+            effect.GetComponent<Animator>().SetTrigger("Despawn");
+            effect.transform.position = transform.position;
         }
     }
 

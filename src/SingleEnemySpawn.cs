@@ -9,10 +9,10 @@ public class SingleEnemySpawn : MonoBehaviour
 
     public void SpawnEnemy()
     {
-        GameObject gameObject = EnemyPool.current.GetPooledObject();
-        gameObject.transform.position = transform.position;
-        gameObject.transform.rotation = transform.rotation;
-        MonoBehaviour[] components = gameObject.GetComponents<MonoBehaviour>();
+        GameObject enemy = EnemyPool.current.GetPooledObject();
+        enemy.transform.position = transform.position;
+        enemy.transform.rotation = transform.rotation;
+        MonoBehaviour[] components = enemy.GetComponents<MonoBehaviour>();
         foreach (MonoBehaviour component in components)
         {
             // Only the shared core scripts are kept; the old behaviour script is removed so the
@@ -24,11 +24,11 @@ public class SingleEnemySpawn : MonoBehaviour
                 Destroy(component);
             }
         }
-        gameObject.AddComponent(enemyScriptName);
-        gameObject.GetComponent<BasicEnemy>().SetDoors(doors);
-        gameObject.GetComponent<SpriteRenderer>().sprite = enemySprite;
-        gameObject.SetActive(true);
+        enemy.AddComponent(enemyScriptName);
+        enemy.GetComponent<BasicEnemy>().SetDoors(doors);
+        enemy.GetComponent<SpriteRenderer>().sprite = enemySprite;
+        enemy.SetActive(true);
         // One use only: the marker is removed after spawning.
-        Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

@@ -15,7 +15,7 @@ public class SingleInstanceSpawn : MonoBehaviour
             {
                 singleEnemySpawns[i].GetComponent<SingleEnemySpawn>().SpawnEnemy();
             }
-            Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 }

@@ -64,10 +64,10 @@ public class Spawner : MonoBehaviour
                     && enemyCount < maxCount)
                 {
                     //spawn bodichea
-                    GameObject gameObject = EnemyPool.current.GetPooledObject();
-                    gameObject.transform.position = new Vector3(randomX, randomY, 0);
-                    gameObject.transform.rotation = transform.rotation;
-                    MonoBehaviour[] components = gameObject.GetComponents<MonoBehaviour>();
+                    GameObject enemy = EnemyPool.current.GetPooledObject();
+                    enemy.transform.position = new Vector3(randomX, randomY, 0);
+                    enemy.transform.rotation = transform.rotation;
+                    MonoBehaviour[] components = enemy.GetComponents<MonoBehaviour>();
                     foreach (MonoBehaviour component in components)
                     {
                         if (component.GetType().ToString() != "BasicEnemy"
@@ -77,10 +77,10 @@ public class Spawner : MonoBehaviour
                             Destroy(component);
                         }
                     }
-                    gameObject.AddComponent(enemyScriptName);
-                    gameObject.GetComponent<SpriteRenderer>().sprite = enemySprite;
-                    gameObject.GetComponent<BasicEnemy>().SetSpawner(this);
-                    gameObject.SetActive(true);
+                    enemy.AddComponent(enemyScriptName);
+                    enemy.GetComponent<SpriteRenderer>().sprite = enemySprite;
+                    enemy.GetComponent<BasicEnemy>().SetSpawner(this);
+                    enemy.SetActive(true);
                     //track
                     enemyCount += 1;
                     // Each spawn makes the next wait 1.5 times longer; the interval then falls
@@ -110,7 +110,7 @@ public class Spawner : MonoBehaviour
                     doors[i].GetComponent<Door>().ConditionMet();
                 }
             }
-            Destroy(this.gameObject);
+            Destroy(gameObject);
         }
     }
 
