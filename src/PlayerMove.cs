@@ -19,7 +19,7 @@ public class PlayerMove : MonoBehaviour {
 		anim = GetComponent < Animator> ();
 		// The camera offset grows with the view size. For example, size 5 at 16:9 gives x ≈ 5 ×
 		// 1.778 × 0.225 ≈ 2.0 and y = -0.55.
-		float screenRatio = (float)Screen.width / (float)Screen.height;
+		float screenRatio = (float)Screen.width / Screen.height;
 		cameraOffset.x = follower.camera.orthographicSize * screenRatio* 0.225f;
 		cameraOffset.y = follower.camera.orthographicSize * -0.11f;
 	}

@@ -13,9 +13,9 @@ public class SurgePulse : MonoBehaviour {
 		if (hit.gameObject.tag == "Player" && enabled == true){
 			hit.gameObject.GetComponent<PlayerStats>().TakeDamage(damage * Random.Range(0.7f, 1.3f), false);
 			Rigidbody2D playerRigidBody = hit.gameObject.rigidbody2D;
-			Vector2 temp = new Vector2(hit.gameObject.transform.position.x - transform.position.x, hit.gameObject.transform.position.y - transform.position.y);
+			Vector2 away = new Vector2(hit.gameObject.transform.position.x - transform.position.x, hit.gameObject.transform.position.y - transform.position.y);
 			// Pushes the player straight away from the pulse centre with a fixed force of 1500.
-			playerRigidBody.AddForce(temp.normalized * 1500);
+			playerRigidBody.AddForce(away.normalized * 1500);
 			// Requires SetSurge to have been called first, or this line fails.
 			surge.GetComponent<SurgeAI>().HitPlayer();
 			SoundEffects.current.shock.Play();
