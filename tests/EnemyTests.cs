@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 10, 11 and 15: enemies, their pathfinding, spawners and the boss fight.
+// Enemies, their pathfinding, spawners and the boss fight.
 public class EnemyTests : Play {
 
 	static GameObject[] Enemies<T>() where T : Component {
@@ -22,9 +22,9 @@ public class EnemyTests : Play {
 		Host.Run(2);
 	}
 
-	// Job 10: the bug hunts the player, shocks (energy, sound, push) and backs off.
+	// The bug hunts the player, shocks (energy, sound, push) and backs off.
 	[Fact]
-	public void Job10_SurgeAI_chases_shocks_and_backs_off() {
+	public void SurgeAI_chases_shocks_and_backs_off() {
 		Level1();
 		Player.transform.position = new Vector3(6.5f, 2.5f, 0);
 		Assert.True(RunUntil(() => Host.Events.Contains("sound shock"), 20));
@@ -52,9 +52,9 @@ public class EnemyTests : Play {
 		Assert.Equal(3, Player.GetComponent<PlayerStats>().GetMoney());
 	}
 
-	// Job 10: the charger runs at the player and hits, its health bar shrinks, and it explodes when disarmed.
+	// The charger runs at the player and hits, its health bar shrinks, and it explodes when disarmed.
 	[Fact]
-	public void Job10_FragmenterAI_charges_hits_and_explodes() {
+	public void FragmenterAI_charges_hits_and_explodes() {
 		Save(4, 0);
 		StartLevel(4);
 		Dismiss();
@@ -72,9 +72,9 @@ public class EnemyTests : Play {
 		Assert.Equal(5, Player.GetComponent<PlayerStats>().GetMoney());
 	}
 
-	// Job 10: the adware gets in line with the player and shoots enemy discs.
+	// The adware gets in line with the player and shoots enemy discs.
 	[Fact]
-	public void Job10_AdwareAI_shoots_discs_at_the_player() {
+	public void AdwareAI_shoots_discs_at_the_player() {
 		Save(2, 0);
 		StartLevel(2);
 		Dismiss();
@@ -106,9 +106,9 @@ public class EnemyTests : Play {
 		return Mathf.RoundToInt(player.x) == Mathf.RoundToInt(at.x) ^ Mathf.RoundToInt(player.y) == Mathf.RoundToInt(at.y);
 	}
 
-	// Job 10: the boot infector shoots motion bombs that stop and arm.
+	// The boot infector shoots motion bombs that stop and arm.
 	[Fact]
-	public void Job10_BootInfectorAI_shoots_motion_bombs() {
+	public void BootInfectorAI_shoots_motion_bombs() {
 		Save(3, 0);
 		StartLevel(3);
 		Dismiss();
@@ -156,10 +156,10 @@ public class EnemyTests : Play {
 		Assert.Equal(19, waypoints.GetWaypoints().Count(w => w.active));
 	}
 
-	// Job 11: the spawner makes enemies of its class near the player; broken, it opens its doors once
+	// The spawner makes enemies of its class near the player; broken, it opens its doors once
 	// its enemies are gone, and the opened exit door points the arrow at the exit.
 	[Fact]
-	public void Job11_Spawner_spawns_and_opens_its_doors_after_its_enemies() {
+	public void Spawner_spawns_and_opens_its_doors_after_its_enemies() {
 		Save(4, 0);
 		StartLevel(4);
 		Dismiss();
@@ -183,10 +183,10 @@ public class EnemyTests : Play {
 		Assert.Equal(10 + 5, Player.GetComponent<PlayerStats>().GetMoney());
 	}
 
-	// Job 11: the single spawn trigger releases its marked enemies once; with both disarmed the captives
+	// The single spawn trigger releases its marked enemies once; with both disarmed the captives
 	// come out, talk, open the exit and let the player go.
 	[Fact]
-	public void Job11_Single_spawns_guard_the_captives_of_level_5() {
+	public void Single_spawns_guard_the_captives_of_level_5() {
 		Save(5, 0);
 		StartLevel(5);
 		Dismiss();
@@ -223,9 +223,9 @@ public class EnemyTests : Play {
 		return One<WebnetBossAI>();
 	}
 
-	// Job 15: discs while turning, then bombs, then the charge, then a lowered fence and energy balls.
+	// The boss: discs while turning, then bombs, then the charge, then a lowered fence and energy balls.
 	[Fact]
-	public void Job15_Boss_runs_its_stages_in_order() {
+	public void Boss_runs_its_stages_in_order() {
 		WebnetBossAI boss = EnterBossRoom();
 		Vector3 home = boss.transform.position;
 		float angle = boss.transform.eulerAngles.z;
@@ -256,10 +256,10 @@ public class EnemyTests : Play {
 		Assert.InRange(raised, lowered + 6.9f, lowered + 7.1f);
 	}
 
-	// Job 15: discs stop at the fences; through a lowered fence they wear the centre down, and the
+	// Discs stop at the boss's fences; through a lowered fence they wear the centre down, and the
 	// disarmed boss opens the way to the exit and pays its data.
 	[Fact]
-	public void Job15_Boss_is_disarmed_through_a_lowered_fence() {
+	public void Boss_is_disarmed_through_a_lowered_fence() {
 		WebnetBossAI boss = EnterBossRoom();
 		Transform bar = boss.GetComponentInChildren<EnemyHealthBar>().transform;
 		Player.transform.position = boss.transform.position + new Vector3(0, -4, 0);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5-9 and 12: start message, movement, discs, power-ups, energy, doors, switches, boxes, arrow.
+// Start message, movement, discs, power-ups, energy, doors, switches, boxes, arrow.
 public class LevelTests : Play {
 
 	static PlayerShoot Shoot {
@@ -17,9 +17,9 @@ public class LevelTests : Play {
 		return Named("Disc(Clone)").Where(d => d.GetComponent<T>().enabled && d.GetComponents<BasicDisc>().Count(c => c.enabled) == 1).ToArray();
 	}
 
-	// Job 5: the player stays frozen until Space, which counts only after 2 seconds.
+	// The player stays frozen until Space, which counts only after 2 seconds.
 	[Fact]
-	public void Job05_StartMessage_freezes_the_player_until_Space_after_2_seconds() {
+	public void StartMessage_freezes_the_player_until_Space_after_2_seconds() {
 		Save(2, 0);
 		StartLevel(2);
 		Vector3 start = Player.transform.position;
@@ -39,9 +39,9 @@ public class LevelTests : Play {
 		Assert.Equal(start.y + 2.5f, Player.transform.position.y, 2);
 	}
 
-	// Job 6: arrows move 5 units a second on one axis at a time, the camera follows, poison slows.
+	// Arrows move 5 units a second on one axis at a time, the camera follows, poison slows.
 	[Fact]
-	public void Job06_Arrows_move_on_one_axis_with_the_camera_following() {
+	public void Arrows_move_on_one_axis_with_the_camera_following() {
 		Save(2, 0);
 		StartLevel(2);
 		Dismiss();
@@ -54,15 +54,15 @@ public class LevelTests : Play {
 		Host.Hold(0.4f, KeyCode.UpArrow, KeyCode.DownArrow);
 		Assert.Equal(start.y + 1, Player.transform.position.y, 2);
 		Vector3 offset = Player.GetComponent<PlayerMove>().follower.transform.position - Player.transform.position;
-		Assert.Equal(new Vector3(5 * 1024f / 768 * 0.225f, -0.55f, -10), offset);
+		Assert.Equal(new Vector3(5f * Screen.width / Screen.height * 0.225f, -0.55f, -10), offset);
 		Stats.AddPoison(1, 1, 3);
 		Host.Hold(0.4f, KeyCode.UpArrow);
 		Assert.Equal(start.y + 1 + 2 * 0.65f, Player.transform.position.y, 2);
 	}
 
-	// Job 7: Z and X pick a slot, wrapping at both ends; Space fires it; the basic disc never runs out.
+	// Z and X pick a slot, wrapping at both ends; Space fires it; the basic disc never runs out.
 	[Fact]
-	public void Job07_WeaponBar_selects_with_Z_and_X_and_fires_the_selected_disc() {
+	public void WeaponBar_selects_with_Z_and_X_and_fires_the_selected_disc() {
 		Save(4, 0);
 		StartLevel(4);
 		Dismiss();
@@ -90,7 +90,7 @@ public class LevelTests : Play {
 	}
 
 	[Fact]
-	public void Job07_Shield_shockwave_and_bomb_discs_work_from_the_bar() {
+	public void Shield_shockwave_and_bomb_discs_work_from_the_bar() {
 		Save(4, 0);
 		StartLevel(4);
 		Dismiss();
@@ -161,9 +161,9 @@ public class LevelTests : Play {
 		Assert.Equal("2", Host.Drawn.Single(c => c.style == "blank").text);
 	}
 
-	// Job 8: disc power-ups fill the bar, Health restores energy, Money adds data; each goes once.
+	// Disc power-ups fill the bar, Health restores energy, Money adds data; each goes once.
 	[Fact]
-	public void Job08_Powerups_give_discs_energy_and_data() {
+	public void Powerups_give_discs_energy_and_data() {
 		Save(4, 0);
 		StartLevel(4);
 		Dismiss();
@@ -180,9 +180,9 @@ public class LevelTests : Play {
 		Assert.Empty(Named("Money"));
 	}
 
-	// Job 9: damage scaled by the difficulty, shield and poison, the HUD colours, and death.
+	// Damage scaled by the difficulty, shield and poison, the HUD colours, and death.
 	[Fact]
-	public void Job09_Energy_takes_damage_by_the_ratio_shield_and_poison() {
+	public void Energy_takes_damage_by_the_ratio_shield_and_poison() {
 		Save(4, 0, 2, 0.7f);
 		StartLevel(4);
 		Dismiss();
@@ -224,10 +224,10 @@ public class LevelTests : Play {
 		Assert.Equal(Screen.width * 0.2f, Host.Drawn.Single(c => c.text == "[energy bar]").rect.width, 1);
 	}
 
-	// Job 12: a disc breaks a box and a switch opens a door; both clear their cell of the wall grid. The
+	// A disc breaks a box and a switch opens a door; both clear their cell of the wall grid. The
 	// closed door stops the player, the opened one lets it pass.
 	[Fact]
-	public void Job12_Boxes_break_and_switches_open_doors() {
+	public void Boxes_break_and_switches_open_doors() {
 		Save(4, 0);
 		StartLevel(4);
 		Dismiss();
@@ -254,7 +254,7 @@ public class LevelTests : Play {
 
 	// An arrow notifier points the arrow at its target once; far away the arrow circles the player.
 	[Fact]
-	public void Job12_ArrowNotify_points_the_arrow_at_its_target() {
+	public void ArrowNotify_points_the_arrow_at_its_target() {
 		Save(5, 0);
 		StartLevel(5);
 		Dismiss();

@@ -2,15 +2,15 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-4 and 16-19: the menus, the quiz and results, pause, quit and the menu particles.
+// The menus, the quiz and results, pause, quit and the menu particles.
 public class MenuTests : Play {
 
-	// Job 1: New Game, a difficulty, the autosave hint, then Okay saves and starts Level1.
+	// New Game, a difficulty, the autosave hint, then Okay saves and starts Level1.
 	[Theory]
 	[InlineData("Easy", 3f, 0.2f)]
 	[InlineData("Medium", 2f, 0.7f)]
 	[InlineData("Hard", 1f, 1f)]
-	public void Job01_NewGame_saves_the_difficulty_ratios_and_starts_Level1(string difficulty, float damageOut, float damageIn) {
+	public void NewGame_saves_the_difficulty_ratios_and_starts_Level1(string difficulty, float damageOut, float damageIn) {
 		Save(4, 300);
 		Click("New Game");
 		Assert.True(Shown("Select Difficulty"));
@@ -26,9 +26,9 @@ public class MenuTests : Play {
 		Assert.Equal(0, PlayerPrefs.GetInt("totalMoney"));
 	}
 
-	// Job 2: a save opens the level select with its data and unlocks.
+	// A save opens the level select with its data and unlocks.
 	[Fact]
-	public void Job02_LoadGame_opens_the_level_select_with_the_saved_data_and_unlocks() {
+	public void LoadGame_opens_the_level_select_with_the_saved_data_and_unlocks() {
 		Save(1, 125);
 		Click("Load Game");
 		Host.Run(2);
@@ -39,16 +39,16 @@ public class MenuTests : Play {
 	}
 
 	[Fact]
-	public void Job02_LoadGame_without_a_save_shows_the_error_line() {
+	public void LoadGame_without_a_save_shows_the_error_line() {
 		Click("Load Game");
 		Assert.True(Shown("No saved game found."));
 		Assert.Contains("sound exit", Host.Events);
 		Assert.False(Shown("Level Select"));
 	}
 
-	// Job 3: the instructions screen and Back.
+	// The instructions screen and Back.
 	[Fact]
-	public void Job03_Instructions_show_the_graphic_and_Back_returns_to_the_title() {
+	public void Instructions_show_the_graphic_and_Back_returns_to_the_title() {
 		Click("Instructions");
 		Assert.True(Shown("[instructions]"));
 		Assert.True(Shown("IMPORTANT: Please note that starting a new game will initiate a tutorial"));
@@ -56,9 +56,9 @@ public class MenuTests : Play {
 		Assert.True(Shown("FBLA Antivirus"));
 	}
 
-	// Job 4: sound toggle, a locked level's place, Main Menu, and an unlocked level starting.
+	// Sound toggle, a locked level's place, Main Menu, and an unlocked level starting.
 	[Fact]
-	public void Job04_LevelSelect_toggles_sound_and_starts_only_unlocked_levels() {
+	public void LevelSelect_toggles_sound_and_starts_only_unlocked_levels() {
 		Save(2, 40);
 		Click("Load Game");
 		Host.Run(2);
@@ -86,9 +86,9 @@ public class MenuTests : Play {
 		return Player.GetComponent<PlayerStats>().GetMoney();
 	}
 
-	// Job 16: the exit ends the level; the quiz, the results and the unlock follow.
+	// The exit ends the level; the quiz, the results and the unlock follow.
 	[Fact]
-	public void Job16_Exit_leads_to_the_quiz_results_and_the_next_unlock() {
+	public void Exit_leads_to_the_quiz_results_and_the_next_unlock() {
 		int earned = CollectData();
 		Assert.True(earned > 0);
 		Player.transform.position = new Vector3(24.5f, 39.5f, 0);
@@ -107,7 +107,7 @@ public class MenuTests : Play {
 	}
 
 	[Fact]
-	public void Job16_Passing_level_6_shows_the_celebration() {
+	public void Passing_level_6_shows_the_celebration() {
 		Save(6, 0);
 		StartLevel(6);
 		Player.transform.position = new Vector3(25, 23.5f, 0);
@@ -162,9 +162,9 @@ public class MenuTests : Play {
 		Assert.True(Shown("Data: " + (100 + earned) + "\n"));
 	}
 
-	// Job 17: P pauses (not while the start message shows), sound toggle, Continue and P resume.
+	// P pauses (not while the start message shows), sound toggle, Continue and P resume.
 	[Fact]
-	public void Job17_Pause_stops_the_game_until_Continue_or_P() {
+	public void Pause_stops_the_game_until_Continue_or_P() {
 		Save(2, 0);
 		StartLevel(2);
 		Host.Press(KeyCode.P);
@@ -191,9 +191,9 @@ public class MenuTests : Play {
 		Assert.Equal(before.y + 2.5f, Player.transform.position.y, 2);
 	}
 
-	// Job 18: Escape or Exit quits.
+	// Escape or Exit quits.
 	[Fact]
-	public void Job18_Escape_in_a_level_quits() {
+	public void Escape_in_a_level_quits() {
 		Save(2, 0);
 		StartLevel(2);
 		Host.Press(KeyCode.Escape);
@@ -202,15 +202,15 @@ public class MenuTests : Play {
 	}
 
 	[Fact]
-	public void Job18_Exit_on_the_title_quits() {
+	public void Exit_on_the_title_quits() {
 		Click("Exit");
 		Assert.True(Host.Quit);
 		Assert.Contains("sound exit", Host.Events);
 	}
 
-	// Job 19: the menu particles fly between points on the edge of a 30 by 18 rectangle.
+	// The menu particles fly between points on the edge of a 30 by 18 rectangle.
 	[Fact]
-	public void Job19_MenuParticles_fly_to_points_on_the_edge() {
+	public void MenuParticles_fly_to_points_on_the_edge() {
 		GameObject[] particles = Named("MenuParticle");
 		Assert.Equal(5, particles.Length);
 		System.Collections.Generic.HashSet<Vector2> targets = new System.Collections.Generic.HashSet<Vector2>();

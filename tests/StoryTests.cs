@@ -2,17 +2,17 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 and 14: the guides of levels 2 to 6 and the tutorial of level 1.
+// The guides of levels 2 to 6 and the tutorial of level 1.
 public class StoryTests : Play {
 
 	static bool Frozen {
 		get { return Player.GetComponent<PlayerMove>().GetFrozen(); }
 	}
 
-	// Job 13: the guide walks up, the player is frozen while it talks, Space advances its lines, and the
+	// The guide walks up, the player is frozen while it talks, Space advances its lines, and the
 	// last line frees the player and points the arrow onward. Its stages only move forward.
 	[Fact]
-	public void Job13_Guide_walks_up_talks_and_lets_the_player_go() {
+	public void Guide_walks_up_talks_and_lets_the_player_go() {
 		Save(4, 0);
 		StartLevel(4);
 		Dismiss();
@@ -43,9 +43,9 @@ public class StoryTests : Play {
 		Assert.False(icon.renderer.enabled);
 	}
 
-	// Job 13: Level 3 ends with Blue at the ethernet port: its last line opens the exit and frees the player.
+	// Level 3 ends with Blue at the ethernet port: its last line opens the exit and frees the player.
 	[Fact]
-	public void Job13_Level3_guide_opens_the_exit_and_frees_the_player() {
+	public void Level3_guide_opens_the_exit_and_frees_the_player() {
 		Save(3, 0);
 		StartLevel(3);
 		Dismiss();
@@ -71,9 +71,9 @@ public class StoryTests : Play {
 		Assert.Equal("Level1", Host.Scene);
 	}
 
-	// Job 14: the tutorial's first stages: the talk, moving, following Red, the first button.
+	// The tutorial's first stages: the talk, moving, following Red, the first button.
 	[Fact]
-	public void Job14_Tutorial_teaches_moving_and_buttons() {
+	public void Tutorial_teaches_moving_and_buttons() {
 		NewGame();
 		Assert.True(RunUntil(() => Shown("Red! This computer virus tracker"), 3));
 		Host.Run(1);
@@ -104,10 +104,10 @@ public class StoryTests : Play {
 		Assert.DoesNotContain("sound shoot", Host.Events);
 	}
 
-	// Job 14: the button releases the training byte, which the arrow follows; it wanders without hurting,
+	// The button releases the training byte, which the arrow follows; it wanders without hurting,
 	// and disarming it pays its data and moves the tutorial on.
 	[Fact]
-	public void Job14_Training_byte_is_harmless_and_disarming_it_moves_the_tutorial_on() {
+	public void Training_byte_is_harmless_and_disarming_it_moves_the_tutorial_on() {
 		NewGame();
 		Host.Run(2);
 		Player.transform.position = new Vector3(17, 16, 0);
@@ -147,9 +147,9 @@ public class StoryTests : Play {
 		Assert.True(Shown("See? Power discs are faster and stronger"));
 	}
 
-	// Job 14: a hit during the tutorial brings Red's warning; death ends the tutorial as failed.
+	// A hit during the tutorial brings Red's warning; death ends the tutorial as failed.
 	[Fact]
-	public void Job14_Tutorial_hit_warns_and_death_fails_the_level() {
+	public void Tutorial_hit_warns_and_death_fails_the_level() {
 		NewGame();
 		Host.Run(2);
 		Player.GetComponent<PlayerStats>().TakeDamage(50, false);
